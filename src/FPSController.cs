@@ -1,0 +1,6 @@
+using UnityEngine;
+
+// The player's movement; GameOver only switches it off.
+public class FPSController : MonoBehaviour
+{
+}
