@@ -37,11 +37,11 @@ public class GameControllerWave : MonoBehaviour
             {
                 // Only x is random, within plus or minus spawnValues.x. For example, (6, 0, 20)
                 // gives x from -6 to 6 at y 0, z 20.
-                Vector3 spawnPoistion = new Vector3(Random.Range(-spawnValues.x, spawnValues.x), spawnValues.y, spawnValues.z);
+                Vector3 spawnPosition = new Vector3(Random.Range(-spawnValues.x, spawnValues.x), spawnValues.y, spawnValues.z);
 
 
                 Quaternion spawnRotation = Quaternion.identity;
-                Instantiate(hazard, spawnPoistion, spawnRotation);
+                Instantiate(hazard, spawnPosition, spawnRotation);
                 yield return new WaitForSeconds(spawnWait);
 
             }
