@@ -151,7 +151,6 @@ public class EnemyController : MonoBehaviour
     }
 
 
-    //ImplemetedscriptsDammageandDeadFct.
     public void ApplyDamage(float TheDammage)
     {
 
@@ -183,7 +182,7 @@ public class EnemyController : MonoBehaviour
         isDead = true;
 
         Animation.enabled = false;
-        //Anda=tivatAllRigibodycomponentswhenthedeadhappened
+        //Activate all Rigidbody components when the death happens
         Rigidbody[] rigidbodys = GetComponentsInChildren<Rigidbody>();
         foreach (var rigidbody in rigidbodys)
         {
@@ -195,7 +194,7 @@ public class EnemyController : MonoBehaviour
         Animation.SetBool("Attack", false);
         Animation.SetBool("Dead", false);
 
-        //FinallyDestroytheenemy
+        //Finally destroy the enemy
         Destroy(transform.gameObject, 40f);
     }
 
