@@ -151,7 +151,7 @@ public class EnemyController : MonoBehaviour
     }
 
 
-    public void ApplyDamage(float TheDammage)
+    public void ApplyDamage(float damage)
     {
 
         if (!isDead)
@@ -159,7 +159,7 @@ public class EnemyController : MonoBehaviour
             Animation.Play("Hit");
         }
 
-        health -= TheDammage;
+        health -= damage;
 
         if (health <= 0f)
         {
